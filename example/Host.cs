@@ -134,6 +134,8 @@ public static class Host
     public static void Main()
     {
         Load();
+        Transform white = GameObject.Find("paddleA").transform;
+        Transform black = GameObject.Find("paddleB").transform;
         string shown = string.Empty;
         Stopwatch clock = Stopwatch.StartNew();
         while (!Application.isQuitting)
@@ -152,7 +154,7 @@ public static class Host
                 shown = texts;
             }
             Console.Write("ball {0,6:F2} {1,6:F2}   paddleA y {2,6:F2}   paddleB y {3,6:F2}", ball.transform.position.x, ball.transform.position.y,
-                GameObject.Find("paddleA").transform.position.y, GameObject.Find("paddleB").transform.position.y);
+                white.position.y, black.position.y);
             Thread.Sleep(Math.Max(0, (int)(frames * FrameTime * 1000 - clock.ElapsedMilliseconds)));
         }
         Console.WriteLine();

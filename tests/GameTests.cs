@@ -25,10 +25,10 @@ public class GameTests
     }
 
     // Steps one frame and gives how far the ball moved in it.
-    private static Vector3 Step(params string[] keys)
+    private static Vector3 Step()
     {
         Vector3 before = Host.ball.transform.position;
-        Host.Frame(keys);
+        Host.Frame();
         Vector3 after = Host.ball.transform.position;
         return new Vector3(after.x - before.x, after.y - before.y, 0);
     }
