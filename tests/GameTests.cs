@@ -66,8 +66,9 @@ public class GameTests
     // Draws new balls until the HUD names the discrimination type.
     private static void Draw(int type)
     {
-        while (!Shown.Contains("TYPE: " + Script.getLevelDescription(type)))
+        for (int draw = 1; !Shown.Contains("TYPE: " + Script.getLevelDescription(type)); draw++)
         {
+            Assert.True(draw <= 1000, "never drawn: type " + type);
             Script.NewBall();
             Host.Frame();
         }
@@ -178,13 +179,12 @@ public class GameTests
     public void MissedBallsScoreUntilNineWinsAndTheScoreGoesToTheHistory()
     {
         Play(0);
-        // Start already gave white its first point, through BallDied(0).
         Miss(19.8f);
-        Assert.Equal(new[] { "0", "2" }, GUI.texts.Skip(1).Take(2));
+        Assert.Equal(new[] { "0", "1" }, GUI.texts.Skip(1).Take(2));
         Assert.Contains("NEXT DISCRIMINATION TYPE:", Shown);
         Miss(-19.8f);
-        Assert.Equal(new[] { "1", "2" }, GUI.texts.Skip(1).Take(2));
-        for (int point = 3; point <= 9; point++)
+        Assert.Equal(new[] { "1", "1" }, GUI.texts.Skip(1).Take(2));
+        for (int point = 2; point <= 9; point++)
         {
             Miss(19.8f);
         }
@@ -211,6 +211,10 @@ public class GameTests
         Assert.Equal(0.15f, black.position.y - y, Tolerance);
         Draw(1);
         Assert.Equal(1.5f, black.localScale.y);
+        Draw(9);
+        y = black.position.y;
+        Host.Frame("g");
+        Assert.Equal(-0.5f, black.position.y - y, Tolerance);
     }
 
     [Fact]

@@ -157,7 +157,7 @@ public class Ball : UnityEngine.MonoBehaviour
 		this.startPosition = position;
 		this.messageTime = UnityEngine.Time.realtimeSinceStartup;
 		this.StartGame();
-		this.BallDied(0);
+		this.BallDied(-1);
 		this.newInput();
 		this.SetStatus("intro");
 	}
@@ -270,7 +270,7 @@ public class Ball : UnityEngine.MonoBehaviour
 		ballPosition = this.transform.position;
 		ballPosition.y = 0;
 		this.transform.position = ballPosition;
-		this.level = UnityEngine.Mathf.FloorToInt(UnityEngine.Random.Range(0, 7));
+		this.level = UnityEngine.Mathf.FloorToInt(UnityEngine.Random.Range(0, 10));
 		this.factorBallToBlack = 0.5f;
 		this.speedFactorWhite = 1f;
 		this.paddleSize = 3f;
