@@ -150,11 +150,7 @@ public class Ball : UnityEngine.MonoBehaviour
 		UnityEngine.Screen.showCursor = false;
 		this.paddleObjectA = UnityEngine.GameObject.Find("paddleA");
 		this.paddleObjectB = UnityEngine.GameObject.Find("paddleB");
-		UnityEngine.Vector3 position = default(UnityEngine.Vector3);
-		position.x = this.paddleObjectB.transform.position.x;
-		position.y = this.paddleObjectB.transform.position.y;
-		position.z = this.paddleObjectB.transform.position.z;
-		this.startPosition = position;
+		this.startPosition = this.paddleObjectB.transform.position;
 		this.messageTime = UnityEngine.Time.realtimeSinceStartup;
 		this.StartGame();
 		this.BallDied(-1);
@@ -221,9 +217,8 @@ public class Ball : UnityEngine.MonoBehaviour
 		UnityEngine.Vector3 scaleA = this.paddleObjectA.transform.localScale;
 		scaleA.y = this.paddleSize;
 		this.paddleObjectA.transform.localScale = scaleA;
-		float sizeB = this.paddleSize * this.paddleSizeFactor;
 		UnityEngine.Vector3 scaleB = this.paddleObjectB.transform.localScale;
-		scaleB.y = sizeB;
+		scaleB.y = this.paddleSize * this.paddleSizeFactor;
 		this.paddleObjectB.transform.localScale = scaleB;
 	}
 
@@ -336,18 +331,16 @@ public class Ball : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			this.paddleObjectB.renderer.material.color = new UnityEngine.Color((float)0, (float)0, (float)0);
+			this.paddleObjectB.renderer.material.color = new UnityEngine.Color(0, 0, 0);
 		}
 		Boo.Lang.Runtime.RuntimeServices.SetProperty(this.paddleObjectB.GetComponent(typeof(UnityEngine.MeshRenderer)), "active", true);
-		float startZ = ((UnityEngine.Vector3)this.startPosition).z;
 		UnityEngine.Vector3 paddlePosition = this.paddleObjectB.transform.position;
-		paddlePosition.z = startZ;
+		paddlePosition.z = ((UnityEngine.Vector3)this.startPosition).z;
 		this.paddleObjectB.transform.position = paddlePosition;
 		if (!this.nocollisionPad)
 		{
-			float shiftedZ = this.paddleObjectB.transform.position.z + 5f;
 			paddlePosition = this.paddleObjectB.transform.position;
-			paddlePosition.z = shiftedZ;
+			paddlePosition.z += 5f;
 			this.paddleObjectB.transform.position = paddlePosition;
 		}
 		this.LevelSetUp();
@@ -384,7 +377,7 @@ public class Ball : UnityEngine.MonoBehaviour
 			int offset = 500;
 			if (UnityEngine.Mathf.FloorToInt((float)this.timeSinceLastInput() * 2) % 2 == 0)
 			{
-				UnityEngine.GUI.Label(new UnityEngine.Rect(width * 0.5f - offset, height - UnityEngine.Screen.height * 0.08f, (int)(offset * 2), 50), msg, this.graphicStyleMiddle);
+				UnityEngine.GUI.Label(new UnityEngine.Rect(width * 0.5f - offset, height - UnityEngine.Screen.height * 0.08f, offset * 2, 50), msg, this.graphicStyleMiddle);
 			}
 		}
 		if (this.statusGame != "intro" && this.statusGame != "introwait")
@@ -433,16 +426,16 @@ public class Ball : UnityEngine.MonoBehaviour
 				logo = this.logo9;
 			}
 			float boxy = UnityEngine.Screen.height * 0.95f;
-			int boxx = (int)(logo.width + 10);
-			UnityEngine.GUI.Label(new UnityEngine.Rect((float)(width * 0.5f + boxx), height - boxy + 60, (float)scorewidth, (float)(UnityEngine.Screen.height * 0.8f)), string.Empty + this.historyText, this.graphicStyleHistory);
-			UnityEngine.GUI.Label(new UnityEngine.Rect(width * 0.5f - scorex - scorewidth, height - boxy, (float)scorewidth, (float)150), string.Empty + this.pointsBlack, this.graphicStyle);
-			UnityEngine.GUI.Label(new UnityEngine.Rect(width * 0.5f + scorex, height - boxy, (float)scorewidth, (float)150), string.Empty + this.pointsWhite, this.graphicStyle);
+			int boxx = logo.width + 10;
+			UnityEngine.GUI.Label(new UnityEngine.Rect(width * 0.5f + boxx, height - boxy + 60, scorewidth, UnityEngine.Screen.height * 0.8f), this.historyText, this.graphicStyleHistory);
+			UnityEngine.GUI.Label(new UnityEngine.Rect(width * 0.5f - scorex - scorewidth, height - boxy, scorewidth, 150), string.Empty + this.pointsBlack, this.graphicStyle);
+			UnityEngine.GUI.Label(new UnityEngine.Rect(width * 0.5f + scorex, height - boxy, scorewidth, 150), string.Empty + this.pointsWhite, this.graphicStyle);
 			if (this.wonBlack > 0 || this.wonWhite > 0)
 			{
 				float whitemid = this.totalWhite * 1f / (this.counted * 1f);
 				float blackmid = this.totalBlack * 1f / (this.counted * 1f);
 				string historyLeft = "...................\n" + this.wonBlack + ":" + this.wonWhite + "  (" + blackmid + ":" + whitemid + ")";
-				UnityEngine.GUI.Label(new UnityEngine.Rect((float)(width * 0.5f + boxx), height - UnityEngine.Screen.height * 0.15f, 300, 50), string.Empty + historyLeft, this.graphicStyleHistory);
+				UnityEngine.GUI.Label(new UnityEngine.Rect(width * 0.5f + boxx, height - UnityEngine.Screen.height * 0.15f, 300, 50), historyLeft, this.graphicStyleHistory);
 			}
 			string pad2Keys = "<W> & <S>";
 			if (this.specialBlackControllers)
@@ -452,8 +445,8 @@ public class Ball : UnityEngine.MonoBehaviour
 			string pad1keys = "<UP> & <DOWN>";
 			string typeText = "TYPE: " + this.getLevelDescription(this.level);
 			int offsetx = 500;
-			UnityEngine.GUI.Label(new UnityEngine.Rect(width * 0.5f - offsetx, height - UnityEngine.Screen.height * 0.08f, (int)(offsetx * 2), 50), typeText, this.graphicStyleMiddle);
-			UnityEngine.GUI.Label(new UnityEngine.Rect(width * 0.5f - offsetx, height - UnityEngine.Screen.height * 0.05f, (int)(offsetx * 2), 50), pad1keys + "- <ESC> FOR MENU - " + pad2Keys, this.graphicStyleMiddle);
+			UnityEngine.GUI.Label(new UnityEngine.Rect(width * 0.5f - offsetx, height - UnityEngine.Screen.height * 0.08f, offsetx * 2, 50), typeText, this.graphicStyleMiddle);
+			UnityEngine.GUI.Label(new UnityEngine.Rect(width * 0.5f - offsetx, height - UnityEngine.Screen.height * 0.05f, offsetx * 2, 50), pad1keys + "- <ESC> FOR MENU - " + pad2Keys, this.graphicStyleMiddle);
 			this.messageText = string.Empty;
 			string pressmsg = string.Empty;
 			if (this.statusGame == "newgame" || this.statusGame == "newgamewait")
@@ -487,7 +480,7 @@ public class Ball : UnityEngine.MonoBehaviour
 			}
 			if (this.messageText != string.Empty)
 			{
-				UnityEngine.GUI.Label(new UnityEngine.Rect(width * 0.5f - offsetx, height - UnityEngine.Screen.height * 0.5f, (int)(offsetx * 2), 100), this.messageText, this.graphicStyleMessage);
+				UnityEngine.GUI.Label(new UnityEngine.Rect(width * 0.5f - offsetx, height - UnityEngine.Screen.height * 0.5f, offsetx * 2, 100), this.messageText, this.graphicStyleMessage);
 			}
 			if (pressmsg != string.Empty)
 			{
@@ -495,7 +488,7 @@ public class Ball : UnityEngine.MonoBehaviour
 				{
 					return;
 				}
-				UnityEngine.GUI.Label(new UnityEngine.Rect(width * 0.5f - offsetx, height - UnityEngine.Screen.height * 0.4f, (int)(offsetx * 2), 100), pressmsg, this.graphicStyleMessage);
+				UnityEngine.GUI.Label(new UnityEngine.Rect(width * 0.5f - offsetx, height - UnityEngine.Screen.height * 0.4f, offsetx * 2, 100), pressmsg, this.graphicStyleMessage);
 			}
 		}
 	}
@@ -659,7 +652,7 @@ public class Ball : UnityEngine.MonoBehaviour
 		{
 			if (!(this.transform.position.x >= -7f))
 			{
-				this.renderer.material.color = new UnityEngine.Color((float)0, (float)0, (float)0);
+				this.renderer.material.color = new UnityEngine.Color(0, 0, 0);
 			}
 			else
 			{
@@ -680,9 +673,8 @@ public class Ball : UnityEngine.MonoBehaviour
 		}
 		if (this.level == 6 && this.paddleObjectB != null)
 		{
-			float jitteredY = this.paddleObjectB.transform.position.y + UnityEngine.Random.Range(-0.7f, 0.7f);
 			UnityEngine.Vector3 paddlePosition = this.paddleObjectB.transform.position;
-			paddlePosition.y = jitteredY;
+			paddlePosition.y += UnityEngine.Random.Range(-0.7f, 0.7f);
 			this.paddleObjectB.transform.position = paddlePosition;
 		}
 		if (this.transform.position.x < -16.2f || !(this.transform.position.x <= 16.2f))
@@ -707,13 +699,11 @@ public class Ball : UnityEngine.MonoBehaviour
 		}
 		if (this.statusGame == "game")
 		{
-			float newX = this.transform.position.x + this.direction.x * totalfactor * slowfactor;
 			UnityEngine.Vector3 ballPosition = this.transform.position;
-			ballPosition.x = newX;
+			ballPosition.x += this.direction.x * totalfactor * slowfactor;
 			this.transform.position = ballPosition;
-			float newY = this.transform.position.y + this.direction.y * totalfactor * slowfactor;
 			ballPosition = this.transform.position;
-			ballPosition.y = newY;
+			ballPosition.y += this.direction.y * totalfactor * slowfactor;
 			this.transform.position = ballPosition;
 		}
 	}
@@ -762,7 +752,7 @@ public class Ball : UnityEngine.MonoBehaviour
 	public virtual void doPaddleReflect(object whiteFlag)
 	{
 		float diffy;
-		if (System.Convert.ToBoolean(whiteFlag) == true)
+		if (System.Convert.ToBoolean(whiteFlag))
 		{
 			diffy = this.paddleObjectA.transform.position.y - this.transform.position.y;
 			this.PlaySoundObject("soundPad");

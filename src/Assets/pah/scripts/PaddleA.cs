@@ -24,9 +24,8 @@ public class PaddleA : UnityEngine.MonoBehaviour
 		{
 			if (!this.randomFlag || (this.randomFlag && !(UnityEngine.Random.Range(0, 1f) >= 0.25f)))
 			{
-				float newY = this.transform.position.y + this.paddleSpeed * this.paddleSpeedFactor;
 				UnityEngine.Vector3 position = this.transform.position;
-				position.y = newY;
+				position.y += this.paddleSpeed * this.paddleSpeedFactor;
 				this.transform.position = position;
 			}
 		}
@@ -34,9 +33,8 @@ public class PaddleA : UnityEngine.MonoBehaviour
 		{
 			if (!this.randomFlag || (this.randomFlag && !(UnityEngine.Random.Range(0, 1f) >= 0.25f)))
 			{
-				float newY = this.transform.position.y - this.paddleSpeed * this.paddleSpeedFactor;
 				UnityEngine.Vector3 position = this.transform.position;
-				position.y = newY;
+				position.y -= this.paddleSpeed * this.paddleSpeedFactor;
 				this.transform.position = position;
 			}
 		}

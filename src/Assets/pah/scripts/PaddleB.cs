@@ -16,9 +16,9 @@ public class PaddleB : MonoBehaviour
         }
         if (Input.GetKey("down"))
         {
-            Vector3 position2 = transform.position;
-            position2.y = position2.y - paddleSpeed;
-            transform.position = position2;
+            Vector3 position = transform.position;
+            position.y = position.y - paddleSpeed;
+            transform.position = position;
         }
     }
 
