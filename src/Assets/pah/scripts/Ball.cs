@@ -321,7 +321,7 @@ public class Ball : UnityEngine.MonoBehaviour
 			Boo.Lang.Runtime.RuntimeServices.SetProperty(this.paddleObjectB.GetComponent(typeof(PaddleA)), "specialBlackFlags", true);
 		}
 		this.colorGrey -= 0.03f;
-		if (!(this.colorGrey >= 0))
+		if (this.colorGrey < 0)
 		{
 			this.colorGrey = 0;
 		}
@@ -346,7 +346,7 @@ public class Ball : UnityEngine.MonoBehaviour
 		this.LevelSetUp();
 		float spread = 0.2f;
 		float directionX = 0.1f;
-		if (!(UnityEngine.Random.Range(0, 1f) <= this.factorBallToBlack))
+		if (UnityEngine.Random.Range(0, 1f) > this.factorBallToBlack)
 		{
 			directionX = directionX * -1f;
 		}
@@ -644,13 +644,13 @@ public class Ball : UnityEngine.MonoBehaviour
 			return;
 		}
 		float totalfactor = 1f;
-		if (!(this.transform.position.x >= 0))
+		if (this.transform.position.x < 0)
 		{
 			totalfactor = this.speedFactorWhite;
 		}
 		if (this.ballInvisible)
 		{
-			if (!(this.transform.position.x >= -7f))
+			if (this.transform.position.x < -7f)
 			{
 				this.renderer.material.color = new UnityEngine.Color(0, 0, 0);
 			}
@@ -665,7 +665,7 @@ public class Ball : UnityEngine.MonoBehaviour
 		}
 		if (this.level == 4)
 		{
-			if (!(this.transform.position.x <= 0))
+			if (this.transform.position.x > 0)
 			{
 				this.direction.x = this.direction.x - 0.004f;
 				this.speedFactorWhite += 0.015f;
@@ -677,7 +677,7 @@ public class Ball : UnityEngine.MonoBehaviour
 			paddlePosition.y += UnityEngine.Random.Range(-0.7f, 0.7f);
 			this.paddleObjectB.transform.position = paddlePosition;
 		}
-		if (this.transform.position.x < -16.2f || !(this.transform.position.x <= 16.2f))
+		if (this.transform.position.x < -16.2f || this.transform.position.x > 16.2f)
 		{
 			this.slowMotion = true;
 		}
@@ -688,7 +688,7 @@ public class Ball : UnityEngine.MonoBehaviour
 		float slowfactor = 1f;
 		if (this.slowMotion)
 		{
-			if (!(this.transform.position.x >= 0))
+			if (this.transform.position.x < 0)
 			{
 				slowfactor = 0.1f;
 			}
@@ -773,7 +773,7 @@ public class Ball : UnityEngine.MonoBehaviour
 		{
 			if (diffy < 0)
 			{
-				if (!(this.direction.y >= 0))
+				if (this.direction.y < 0)
 				{
 					this.direction.y = this.direction.y - limit;
 				}
@@ -784,7 +784,7 @@ public class Ball : UnityEngine.MonoBehaviour
 			}
 			if (diffy > 0)
 			{
-				if (!(this.direction.y >= 0))
+				if (this.direction.y < 0)
 				{
 					this.direction.y = this.direction.y - limit;
 				}

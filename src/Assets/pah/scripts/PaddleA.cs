@@ -22,7 +22,7 @@ public class PaddleA : UnityEngine.MonoBehaviour
 	{
 		if (UnityEngine.Input.GetKey("w"))
 		{
-			if (!this.randomFlag || (this.randomFlag && !(UnityEngine.Random.Range(0, 1f) >= 0.25f)))
+			if (!this.randomFlag || (this.randomFlag && UnityEngine.Random.Range(0, 1f) < 0.25f))
 			{
 				UnityEngine.Vector3 position = this.transform.position;
 				position.y += this.paddleSpeed * this.paddleSpeedFactor;
@@ -31,7 +31,7 @@ public class PaddleA : UnityEngine.MonoBehaviour
 		}
 		if (!this.specialBlackFlags && UnityEngine.Input.GetKey("s") || this.specialBlackFlags && UnityEngine.Input.GetKey("g"))
 		{
-			if (!this.randomFlag || (this.randomFlag && !(UnityEngine.Random.Range(0, 1f) >= 0.25f)))
+			if (!this.randomFlag || (this.randomFlag && UnityEngine.Random.Range(0, 1f) < 0.25f))
 			{
 				UnityEngine.Vector3 position = this.transform.position;
 				position.y -= this.paddleSpeed * this.paddleSpeedFactor;
