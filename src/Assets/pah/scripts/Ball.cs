@@ -70,7 +70,7 @@ public class Ball : UnityEngine.MonoBehaviour
 
 	private float factorBallToBlack;
 
-	private bool dectecitonOnFlag;
+	private bool detectionOnFlag;
 
 	private float speedFactorWhite;
 
@@ -90,7 +90,7 @@ public class Ball : UnityEngine.MonoBehaviour
 
 	private bool invisiblePad;
 
-	private bool nocollisionPad;
+	private bool collisionPad;
 
 	private float speedFactor;
 
@@ -127,7 +127,7 @@ public class Ball : UnityEngine.MonoBehaviour
 		this.message = string.Empty;
 		this.messageHistory = string.Empty;
 		this.factorBallToBlack = 0.6f;
-		this.dectecitonOnFlag = true;
+		this.detectionOnFlag = true;
 		this.speedFactorWhite = 1f;
 		this.paddleSize = 3f;
 		this.paddleSizeFactor = 0.75f;
@@ -135,7 +135,7 @@ public class Ball : UnityEngine.MonoBehaviour
 		this.paddleSpeedBlack = 1f;
 		this.paddleVisibility = 0.5f;
 		this.unfairScoreFlag = true;
-		this.nocollisionPad = true;
+		this.collisionPad = true;
 		this.speedFactor = 0.2f;
 		this.colorGrey = 0.5f;
 		this.statusGame = "intro";
@@ -276,7 +276,7 @@ public class Ball : UnityEngine.MonoBehaviour
 		this.unfairScoreFlag = true;
 		this.ballInvisible = false;
 		this.invisiblePad = false;
-		this.nocollisionPad = true;
+		this.collisionPad = true;
 		this.specialBlackControllers = false;
 		this.speedFactor = 0.3f;
 		Boo.Lang.Runtime.RuntimeServices.SetProperty(this.paddleObjectB.GetComponent(typeof(PaddleA)), "randomFlag", false);
@@ -289,7 +289,7 @@ public class Ball : UnityEngine.MonoBehaviour
 		}
 		if (this.level == 2)
 		{
-			this.nocollisionPad = false;
+			this.collisionPad = false;
 		}
 		if (this.level == 3)
 		{
@@ -337,7 +337,7 @@ public class Ball : UnityEngine.MonoBehaviour
 		UnityEngine.Vector3 paddlePosition = this.paddleObjectB.transform.position;
 		paddlePosition.z = ((UnityEngine.Vector3)this.startPosition).z;
 		this.paddleObjectB.transform.position = paddlePosition;
-		if (!this.nocollisionPad)
+		if (!this.collisionPad)
 		{
 			paddlePosition = this.paddleObjectB.transform.position;
 			paddlePosition.z += 5f;
