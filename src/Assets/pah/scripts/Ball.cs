@@ -102,7 +102,7 @@ public class Ball : UnityEngine.MonoBehaviour
 
 	private string statusArgument;
 
-	private object statusTimer;
+	private float statusTimer;
 
 	private bool slowMotion;
 
@@ -118,7 +118,7 @@ public class Ball : UnityEngine.MonoBehaviour
 
 	public string messageText;
 
-	private object startPosition;
+	private UnityEngine.Vector3 startPosition;
 
 	public Ball()
 	{
@@ -183,7 +183,7 @@ public class Ball : UnityEngine.MonoBehaviour
 	[Boo.Lang.DuckTyped()]
 	public virtual object timeSinceLastInput()
 	{
-		return UnityEngine.Time.realtimeSinceStartup - (float)this.statusTimer;
+		return UnityEngine.Time.realtimeSinceStartup - this.statusTimer;
 	}
 
 	public virtual void startMenuPoint()
@@ -335,7 +335,7 @@ public class Ball : UnityEngine.MonoBehaviour
 		}
 		Boo.Lang.Runtime.RuntimeServices.SetProperty(this.paddleObjectB.GetComponent(typeof(UnityEngine.MeshRenderer)), "active", true);
 		UnityEngine.Vector3 paddlePosition = this.paddleObjectB.transform.position;
-		paddlePosition.z = ((UnityEngine.Vector3)this.startPosition).z;
+		paddlePosition.z = this.startPosition.z;
 		this.paddleObjectB.transform.position = paddlePosition;
 		if (!this.collisionPad)
 		{
